@@ -112,7 +112,7 @@ namespace Dorvodor.USBLink2.Controls
 					nodeMacAddress = Nodes.Add(Strings.MacAddress, "WiFi " + Strings.MacAddress + ": " + usblink2Info.MacAddress, nodeImageIndex, nodeImageIndex);
 
 					// Microsoft WiFi stack doesn't return IPAddress in microAPmode MAC Context Register, so use form variable instead
-					if (usblink2Info.OperatingMode == OperatingMode.MicroAp)
+					if (usblink2Info.OperatingMode == OperatingMode.MicroAP)
 					{
 						// In MicroAp mode the address comes from IPAddressMicroAP instead of
 						// IPAddress. UpdateChildNodes makes the same choice again on every
@@ -125,7 +125,7 @@ namespace Dorvodor.USBLink2.Controls
 					}
 
 					nodeSubnetMask = Nodes.Add(Strings.SubnetMask, Strings.SubnetMask + ": " + usblink2Info.SubnetMask, nodeImageIndex, nodeImageIndex);
-					if (usblink2Info.OperatingMode == OperatingMode.MicroAp)
+					if (usblink2Info.OperatingMode == OperatingMode.MicroAP)
 					{
 						// In MicroAp mode a fixed gateway text is shown here. UpdateChildNodes
 						// later overwrites it with DefaultGateway whatever the mode.
@@ -137,7 +137,7 @@ namespace Dorvodor.USBLink2.Controls
 					}
 
 					// Don't read SSID for microAP because Microsoft doesn't store the MicroAP SSID in the MAC Context Registers
-					if (usblink2Info.OperatingMode == OperatingMode.MicroAp)
+					if (usblink2Info.OperatingMode == OperatingMode.MicroAP)
 					{
 						nodeSSID = Nodes.Add(Strings.SSID, Strings.SSID + ": " + usblink2Info.NameMicroAP, nodeImageIndex, nodeImageIndex);
 					}
@@ -151,7 +151,7 @@ namespace Dorvodor.USBLink2.Controls
 
 					// There is no network authentication mode when the device is in MicroAP mode, so use form variable
 					// instead of reading from the hardware register.
-					if (usblink2Info.OperatingMode == OperatingMode.MicroAp)
+					if (usblink2Info.OperatingMode == OperatingMode.MicroAP)
 					{
 						// In MicroAp mode the row shows Security.Disabled by name.
 						// UpdateChildNodes replaces it with localized text, which stays
@@ -182,7 +182,7 @@ namespace Dorvodor.USBLink2.Controls
 			Text = usblink2Info.Name;
 			switch (usblink2Info.ConnectionType)
 			{
-				case Usblink2ConnectionType.Wifi:
+				case Usblink2ConnectionType.Wireless:
 					// On a Wi-Fi connection any alert flag outranks the default marker. A default
 					// adapter with an alert shows image 8, not 9.
 					if (alerts != Usblink2TreeNodeAlerts.None)
@@ -203,7 +203,7 @@ namespace Dorvodor.USBLink2.Controls
 					break;
 				// USB connections always use image 2, whatever the alerts or default state. Any
 				// other connection type keeps its current image.
-				case Usblink2ConnectionType.Usb:
+				case Usblink2ConnectionType.USB:
 					ImageIndex = 2;
 					SelectedImageIndex = 2;
 					break;
@@ -274,10 +274,10 @@ namespace Dorvodor.USBLink2.Controls
 				string connectionTypeText;
 				switch (usblink2Info.ConnectionType)
 				{
-					case Usblink2ConnectionType.Wifi:
+					case Usblink2ConnectionType.Wireless:
 						connectionTypeText = Strings.ConnectionTypeWireless;
 						break;
-					case Usblink2ConnectionType.Usb:
+					case Usblink2ConnectionType.USB:
 						connectionTypeText = Strings.ConnectionTypeUSB;
 						break;
 					default:
@@ -322,7 +322,7 @@ namespace Dorvodor.USBLink2.Controls
 				nodeDefaultGateway.SelectedImageIndex = nodeImageIndex;
 
 				// Microsoft WiFi stack doesn't return IP and SSID values in microAPmode MAC Context Register, so use form SSID variable
-				if (usblink2Info.OperatingMode == OperatingMode.MicroAp)
+				if (usblink2Info.OperatingMode == OperatingMode.MicroAP)
 				{
 					// This repeats the MicroAp choice made in the constructor, so a refresh does
 					// not show IPAddress or Ssid values for a MicroAp device.
@@ -348,12 +348,12 @@ namespace Dorvodor.USBLink2.Controls
 					case OperatingMode.Infrastructure:
 						nodeOperatingModeText = Strings.OperatingModeInfrastructure;
 						break;
-					case OperatingMode.MicroAp:
+					case OperatingMode.MicroAP:
 						nodeOperatingModeText = Strings.OperatingModeMicroAP;
 						// MicroAp always shows the Frequency2_4 string, whatever Frequency holds.
 						nodeFrequency.Text = Strings.Frequency + ": " + Strings.Frequency2_4;
 						break;
-					case OperatingMode.WifiDirect:
+					case OperatingMode.WiFiDirect:
 						nodeOperatingModeText = Strings.OperatingModeWiFiDirect;
 						break;
 					default:
@@ -365,17 +365,17 @@ namespace Dorvodor.USBLink2.Controls
 				nodeOperatingMode.SelectedImageIndex = nodeImageIndex;
 
 				// MicroAPs don't have a network authentication value, so don't show MicroAP in the nodeNetworkAuthenticationText
-				if (usblink2Info.OperatingMode != OperatingMode.MicroAp)
+				if (usblink2Info.OperatingMode != OperatingMode.MicroAP)
 				{
 					switch (usblink2Info.NetworkAuthentication)
 					{
 						case Security.Disabled:
 							nodeNetworkAuthenticationText = Strings.DataEncryptionDisabled;
 							break;
-						case Security.Wep:
+						case Security.WEP:
 							nodeNetworkAuthenticationText = Strings.DataEncryptionWEP;
 							break;
-						case Security.Wpa:
+						case Security.WPAPSK:
 							nodeNetworkAuthenticationText = Strings.NetworkAuthenticationWPAPSK;
 							break;
 						// An authentication value not listed here shows an empty label rather than
