@@ -58,8 +58,8 @@ namespace Dorvodor.USBLink2.Controls
                     if (info.DeviceType == Usblink2DeviceType.XB45)
                     {
                         string discoveryText = usblink2Info.DiscoveryEnabled ? Strings.DiscoveryEnabled : Strings.DiscoveryDisabled;
-                        // At creation this shows BTMacAddress, but UpdateChildNodes later writes
-                        // MacAddress into the same line.
+                        // XB45 adapters have no Wi-Fi, so this line shows BTMacAddress, here and in
+                        // UpdateChildNodes.
                         nodeMacAddress = this.Nodes.Add(Strings.MacAddress, Strings.MacAddress + ": " + usblink2Info.BTMacAddress, imageIndex, imageIndex);
                         nodeDiscovery = this.Nodes.Add(Strings.Discovery, Strings.Discovery + ": " + discoveryText, imageIndex, imageIndex);
                     }
@@ -328,8 +328,8 @@ namespace Dorvodor.USBLink2.Controls
                     {
                         nodeDiscovery = this.Nodes.Add(Strings.Discovery, Strings.Discovery + ": " + discoveryText, normalImageIndex, normalImageIndex);
                     }
-                    // Shows MacAddress, not the BTMacAddress shown at creation.
-                    nodeMacAddress.Text = Strings.MacAddress + ": " + usblink2Info.MacAddress;
+                    // Shows BTMacAddress, as at creation.
+                    nodeMacAddress.Text = Strings.MacAddress + ": " + usblink2Info.BTMacAddress;
                     nodeDiscovery.Text = Strings.Discovery + ": " + discoveryText;
                     nodeDiscovery.ImageIndex = normalImageIndex;
                     nodeDiscovery.SelectedImageIndex = normalImageIndex;

@@ -37,6 +37,16 @@ namespace Dorvodor.USBLink2.Tests
 		}
 
 		[Fact]
+		public void Xb45MacRowKeepsTheBluetoothAddressOnRefresh()
+		{
+			// The info's MacAddress is 00:00:5E:00:53:01, its BTMacAddress 00:00:5E:00:53:B1.
+			Usblink2TreeNode node = new Usblink2TreeNode(Adapters.Make(Usblink2DeviceType.XB45, OperatingMode.Infrastructure, 1));
+			Assert.Equal("MAC Address: 00:00:5E:00:53:B1", node.Nodes[2].Text);
+			node.Alerts = Usblink2TreeNodeAlerts.FirmwareOutOfDate;
+			Assert.Equal("MAC Address: 00:00:5E:00:53:B1", node.Nodes[2].Text);
+		}
+
+		[Fact]
 		public void AlertsChooseTheIcons()
 		{
 			Usblink2TreeNode node = new Usblink2TreeNode(Adapters.Make(Usblink2DeviceType.V2PlusXBXT, OperatingMode.Infrastructure, 1));
