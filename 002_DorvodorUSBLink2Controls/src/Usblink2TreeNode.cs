@@ -390,7 +390,7 @@ namespace Dorvodor.USBLink2.Controls
 				nodeNetworkAuthentication.ImageIndex = nodeImageIndex;
 				nodeNetworkAuthentication.SelectedImageIndex = nodeImageIndex;
 			}
-			else if ((usblink2Info.DeviceType == Usblink2DeviceType.BluetoothOnly) || (usblink2Info.DeviceType == Usblink2DeviceType.WifiAndBluetooth))
+			if ((usblink2Info.DeviceType == Usblink2DeviceType.BluetoothOnly) || (usblink2Info.DeviceType == Usblink2DeviceType.WifiAndBluetooth))
 			{
 				// Set bluetooth name node
 				nodeBtName.Text = Strings.BluetoothName + ": " + usblink2Info.BluetoothName;

@@ -38,7 +38,7 @@ namespace Dorvodor.USBLink2.Tests
 			node.UsbLink2Info = microAP;
 			Assert.Equal("Adapter 4", node.Text);
 			Assert.Subset(new HashSet<string>(Adapters.Rows(node)), new HashSet<string> { "Serial Number: SN4", "Firmware Version: 1.4",
-				"Connection Type: Wireless", "Discovery: Disabled", "BT MAC Address: 00:00:5E:00:53:B4", "WiFi MAC Address: 00:00:5E:00:53:04",
+				"Connection Type: Wireless", "Bluetooth Name: BT4", "Discovery: Disabled", "BT MAC Address: 00:00:5E:00:53:B4", "WiFi MAC Address: 00:00:5E:00:53:04",
 				"IP Address: 192.0.2.24", "Subnet Mask: 255.255.255.4", "SSID: AP4", "Operating Mode: Micro AP", "Frequency: 2.4 GHz",
 				"Network Authentication: Disabled", "Cable ID: Cable4", "Warranty Start: 2026-04-01" });
 
