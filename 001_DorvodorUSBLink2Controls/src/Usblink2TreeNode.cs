@@ -236,9 +236,8 @@ namespace Dorvodor.USBLink2.Controls
                     nodeSubnetMask.ImageIndex = normalImageIndex;
                     nodeSubnetMask.SelectedImageIndex = normalImageIndex;
 
-                    // Unlike the constructor, this always shows DefaultGateway, even in MicroAP
-                    // mode.
-                    nodeDefaultGateway.Text = Strings.DefaultGateway + ": " + usblink2Info.DefaultGateway;
+                    // As in the constructor, MicroAP mode shows a fixed 0.0.0.0.
+                    nodeDefaultGateway.Text = Strings.DefaultGateway + ": " + (usblink2Info.OperatingMode == OperatingMode.MicroAP ? "0.0.0.0" : defaultGateway);
                     nodeDefaultGateway.ImageIndex = normalImageIndex;
                     nodeDefaultGateway.SelectedImageIndex = normalImageIndex;
 

@@ -127,8 +127,8 @@ namespace Dorvodor.USBLink2.Controls
 					nodeSubnetMask = Nodes.Add(Strings.SubnetMask, Strings.SubnetMask + ": " + usblink2Info.SubnetMask, nodeImageIndex, nodeImageIndex);
 					if (usblink2Info.OperatingMode == OperatingMode.MicroAP)
 					{
-						// In MicroAp mode a fixed gateway text is shown here. UpdateChildNodes
-						// later overwrites it with DefaultGateway whatever the mode.
+						// In MicroAp mode a fixed gateway text is shown here, as UpdateChildNodes
+						// does on every refresh.
 						nodeDefaultGateway = Nodes.Add(Strings.DefaultGateway, Strings.DefaultGateway + ": 0.0.0.0", nodeImageIndex, nodeImageIndex);
 					}
 					else
@@ -317,7 +317,7 @@ namespace Dorvodor.USBLink2.Controls
 				nodeSubnetMask.Text = Strings.SubnetMask + ": " + usblink2Info.SubnetMask;
 				nodeSubnetMask.ImageIndex = nodeImageIndex;
 				nodeSubnetMask.SelectedImageIndex = nodeImageIndex;
-				nodeDefaultGateway.Text = Strings.DefaultGateway + ": " + usblink2Info.DefaultGateway;
+				nodeDefaultGateway.Text = Strings.DefaultGateway + ": " + (usblink2Info.OperatingMode == OperatingMode.MicroAP ? "0.0.0.0" : defaultGatewayText);
 				nodeDefaultGateway.ImageIndex = nodeImageIndex;
 				nodeDefaultGateway.SelectedImageIndex = nodeImageIndex;
 
