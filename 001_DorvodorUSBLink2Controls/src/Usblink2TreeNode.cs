@@ -356,7 +356,7 @@ namespace Dorvodor.USBLink2.Controls
                 switch (usblink2Info.ConnectionType)
                 {
                     case Usblink2ConnectionType.Wireless:
-                            if (this.alerts != 0)
+                            if (this.alerts != Usblink2TreeNodeAlerts.None)
                             {
                                 ImageIndex = 8;
                                 SelectedImageIndex = 8;
