@@ -78,7 +78,7 @@ namespace Dorvodor.USBLink2.Controls
 		/// Create a new node.
 		/// </summary>
 		/// <param name="info">The USBLink2 device information for this node.</param> 
-		public Usblink2TreeNode(Dorvodor.USBLink2.Hardware.USBLink2Info info)
+		public Usblink2TreeNode(USBLink2Info info)
 		{
 			if (info == null) { throw new ArgumentNullException("usblink2Info"); }
 			usblink2Info = info;
