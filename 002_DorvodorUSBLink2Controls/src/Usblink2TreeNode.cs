@@ -248,12 +248,12 @@ namespace Dorvodor.USBLink2.Controls
 			const int nodeImageIndex = 6;
 			const int warningImageIndex = 7;
 
-			// UpdateNode serial number.
+			// Update serial number.
 			nodeSerialNumber.Text = Strings.SerialNumber + ": " + usblink2Info.SerialNumber.Trim();
 			nodeSerialNumber.ImageIndex = nodeImageIndex;
 			nodeSerialNumber.SelectedImageIndex = nodeImageIndex;
 
-			// UpdateNode firmware version
+			// Update firmware version
 			nodeFirmwareVersion.Text = Strings.FirmwareVersion + ": " + usblink2Info.FirmwareVersion;
 			// The flags are a bit set. Each alert is tested on its own, so FirmwareOutOfDate and
 			// DuplicateIpAddress can be shown together.
@@ -268,7 +268,7 @@ namespace Dorvodor.USBLink2.Controls
 				nodeFirmwareVersion.SelectedImageIndex = nodeImageIndex;
 			}
 
-			// UpdateNode BT and WiFi values
+			// Update BT and WiFi values
 			if ((usblink2Info.DeviceType == Usblink2DeviceType.WifiOnly) || (usblink2Info.DeviceType == Usblink2DeviceType.WifiAndBluetooth))
 			{
 				string connectionTypeText;
@@ -330,10 +330,10 @@ namespace Dorvodor.USBLink2.Controls
 					ssidText = usblink2Info.NameMicroAP;
 				}
 
-				// UpdateNode IP address, as above
+				// Update IP address, as above
 				nodeIpAddress.Text = Strings.IPAddress + ": " + ipAddressText;
 
-				// UpdateNode SSID
+				// Update SSID
 				nodeSSID.Text = Strings.SSID + ": " + ssidText;
 				nodeSSID.ImageIndex = nodeImageIndex;
 				nodeSSID.SelectedImageIndex = nodeImageIndex;
@@ -385,7 +385,7 @@ namespace Dorvodor.USBLink2.Controls
 							break;
 					}
 				}
-				// Set network authenticationm node
+				// Set network authentication node
 				nodeNetworkAuthentication.Text = Strings.NetworkAuthentication + ": " + nodeNetworkAuthenticationText;
 				nodeNetworkAuthentication.ImageIndex = nodeImageIndex;
 				nodeNetworkAuthentication.SelectedImageIndex = nodeImageIndex;
